@@ -21,6 +21,8 @@ static class Scene {
 		}
 		Levels.Register();
 		Application.levels["Empty"] = delegate { };
+		// A background load that the last test left running ends within four frames.
+		Run(4);
 		Application.LoadLevel(level);
 		PlayerLoop.Frame(0);
 		Resources.UnloadUnusedAssets();
