@@ -148,14 +148,19 @@ public class TriggerTests {
 		Assert.Equal("transparent", player.textPlane.renderer.sharedMaterial.name);
 	}
 
+	// A mission template whose entries are Name0, Name1 and "transparent", with two planes to show them.
+	static T Mission<T> (GameObject holder, string name) where T : Component, new() {
+		dynamic mission = holder.AddComponent<T>();
+		mission.sceneText = Scene.Materials(name + "0", name + "1", "transparent");
+		mission.sceneInstructions = Scene.Materials("help0", "help1", "transparent");
+		mission.sceneTextOutput = Scene.Shown("Text", "blank");
+		mission.sceneInstructionsOutput = Scene.Shown("Instructions", "blank");
+		return mission;
+	}
+
 	static LevelIdleMissionTemplate IdleMission () {
 		Scene.Clear();
-		LevelIdleMissionTemplate idle = Levels.Make("Idle", Vector3.zero, null).AddComponent<LevelIdleMissionTemplate>();
-		idle.sceneText = Scene.Materials("idle0", "idle1", "transparent");
-		idle.sceneInstructions = Scene.Materials("help0", "help1", "transparent");
-		idle.sceneTextOutput = Scene.Shown("Text", "idle0");
-		idle.sceneInstructionsOutput = Scene.Shown("Instructions", "help0");
-		return idle;
+		return Mission<LevelIdleMissionTemplate>(Levels.Make("Idle", Vector3.zero, null), "idle");
 	}
 
 	[Fact]
@@ -186,12 +191,7 @@ public class TriggerTests {
 	}
 
 	static LevelRandomMissionTemplate RandomMission (int index) {
-		LevelRandomMissionTemplate random = Scene.Trigger("Random", new Vector3(index * 10, 0, 0)).AddComponent<LevelRandomMissionTemplate>();
-		random.sceneText = Scene.Materials("random0", "random1", "transparent");
-		random.sceneInstructions = Scene.Materials("help0", "help1", "transparent");
-		random.sceneTextOutput = Scene.Shown("Text", "transparent");
-		random.sceneInstructionsOutput = Scene.Shown("Instructions", "transparent");
-		return random;
+		return Mission<LevelRandomMissionTemplate>(Scene.Trigger("Random", new Vector3(index * 10, 0, 0)), "random");
 	}
 
 	[Fact]
