@@ -8,7 +8,7 @@ public class Animation_Cat : Character_Animation
     {
         deltaTimeAnimation += Time.deltaTime;
 
-        if (deltaTimeAnimation > 0.05f)
+        if (deltaTimeAnimation > animationUpdateCounter)
         {
             deltaTimeAnimation = 0;
 

@@ -17,8 +17,11 @@ public class Animation_James : Character_Animation {
 	public override void UpdateAnimation(Vector3 currentVelocity){
 		
 		deltaTimeAnimation += Time.deltaTime;
-		if(deltaTimeAnimation > 0.05f){
+		if(deltaTimeAnimation > animationUpdateCounter){
 			deltaTimeAnimation = 0;
+			// Every face part takes the same blink step, once per animation frame.
+			int blinkFrame = faceBlinkFrame;
+			bool blink = faceBlinkFrame == 0 && Random.Range(0,50) == 1;
 			
 			
 			
@@ -72,9 +75,10 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.face){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
 								string objectPath = string.Empty;
+								faceBlinkFrame = blinkFrame;
 								
 								if(faceBlinkFrame == 0){
-									if(Random.Range(0,50) == 1){
+									if(blink){
 										objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+"1";
 										faceBlinkFrame = 1;
 									}else{

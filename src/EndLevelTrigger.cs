@@ -71,6 +71,7 @@ public class EndLevelTrigger : MonoBehaviour {
 	void OnTriggerEnter () 
 	{
 		endAnimationStart = true;
+		beginAnimationStart = false;
 
 		Camera tmp = Camera.main;
 		TP_Camera tmp1 = tmp.GetComponent<TP_Camera>();

@@ -76,7 +76,7 @@ public class LevelIdleMissionTemplate : MonoBehaviour
 				currentScene = sceneText.Count-1;
 				currentSceneTimer = 0;
 				sceneTextOutput.renderer.sharedMaterial = sceneText[currentScene];
-				sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
+				sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[sceneInstructions.Count-1];
 				sceneEntered = false;
 			}
 			else if(currentSceneTimer > currentSceneTimerLimit)
@@ -84,7 +84,7 @@ public class LevelIdleMissionTemplate : MonoBehaviour
 				currentScene = sceneText.Count-1;
 				currentSceneTimer = 0;
 				sceneTextOutput.renderer.sharedMaterial = sceneText[currentScene];
-				sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
+				sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[sceneInstructions.Count-1];
 				sceneEntered = false;
 			}
 			else

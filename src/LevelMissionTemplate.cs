@@ -47,9 +47,9 @@ public class LevelMissionTemplate : MonoBehaviour
 					{
 						currentScene++;
 						
-						if(sceneTextOutput != null)
+						if(sceneTextOutput != null && currentScene < sceneText.Count)
 							sceneTextOutput.renderer.sharedMaterial = sceneText[currentScene];
-						if(sceneInstructionsOutput != null)
+						if(sceneInstructionsOutput != null && currentScene < sceneInstructions.Count)
 							sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
 
 						if(currentScene < sceneAudio.Count)
@@ -71,9 +71,9 @@ public class LevelMissionTemplate : MonoBehaviour
 					// of release.
 					currentScene++;
 
-					if(sceneTextOutput != null)
+					if(sceneTextOutput != null && currentScene < sceneText.Count)
 						sceneTextOutput.renderer.sharedMaterial = sceneText[currentScene];
-					if(sceneInstructionsOutput != null)
+					if(sceneInstructionsOutput != null && currentScene < sceneInstructions.Count)
 						sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
 					if(currentScene < sceneAudio.Count)
 					{

@@ -101,7 +101,9 @@ public class LevelRandomMissionTemplate : MonoBehaviour
 			}
 			if(sceneInstructionsOutput != null)
 			{
-				currentScene = Random.Range(0, sceneInstructions.Count-1);
+				// With both outputs the instructions show the entry drawn for the text.
+				if(sceneTextOutput == null)
+					currentScene = Random.Range(0, sceneInstructions.Count-1);
 				sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
 			}
 			sceneEntered = true;

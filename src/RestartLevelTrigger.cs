@@ -23,8 +23,11 @@ public class RestartLevelTrigger : MonoBehaviour {
 		if(endAnimationStart)
 		{
 			endAnimationCounter += Time.deltaTime*endAnimationSpeed;
-			Color tmp = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, endAnimationCounter/255);
-			fadeToBlack.renderer.sharedMaterial.color = tmp;
+			if(fadeToBlack != null)
+			{
+				Color tmp = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, endAnimationCounter/255);
+				fadeToBlack.renderer.sharedMaterial.color = tmp;
+			}
 			
 			// With speed 10 the counter passes the 255 limit after about 25.5 seconds, when alpha
 			// (counter/255) has reached 1.

@@ -269,7 +269,7 @@ public class TP_Motor_Cat : MonoBehaviour {
 					additionalRotation += moveInput.x/Mathf.Abs(moveInput.x)*90.0f;
 				}
 				else {
-						additionalRotation += Mathf.Atan (moveInput.x / moveInput.z) * 45.0f;
+						additionalRotation += Mathf.Atan (moveInput.x / moveInput.z) * 57.29578f;
 				}
 
 				transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y + additionalRotation ,transform.eulerAngles.z);

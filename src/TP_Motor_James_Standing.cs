@@ -295,7 +295,7 @@ public class TP_Motor_James_Standing : MonoBehaviour
 			}
 			else
 			{
-				angleRot += Mathf.Atan(moveInput.x / moveInput.z) * 45;
+				angleRot += Mathf.Atan(moveInput.x / moveInput.z) * 57.29578f;
 			}
 			transform.rotation = Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y + angleRot, transform.eulerAngles.z);
 		}

@@ -22,6 +22,12 @@ public class PlayerTests {
 		Scene.Run(100);
 		Assert.Equal(new Vector3(1, 1, 0), player.transform.position);
 
+		// Forward and left at once faces halfway between the camera's facing and its left.
+		Input.SetAxis("Vertical", 1);
+		Input.SetAxis("Horizontal", -1);
+		Scene.Run(1);
+		Assert.Equal(45, player.transform.eulerAngles.y, 2);
+
 		Input.SetHeld("escape", true);
 		Scene.Run(1);
 		Assert.Equal("MainMenu", Application.loadedLevelName);

@@ -81,11 +81,9 @@ public class TriggerTests {
 		Assert.Equal("LoadingScreen", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void RestartTriggerFreezesTheCameraFadesOutAndReloadsTheLoadedLevel () {
-		TP_Motor player = Scene.Level();
-		GameObject fade = Scene.Shown("Restart fade", "black");
-		fade.SetActive(false);
+	// The level's player walks into a restart trigger that fades the given overlay.
+	static TP_Motor EnterRestart (GameObject fade) {
+		TP_Motor player = TP_Motor.Instance;
 		RestartLevelTrigger restart = Levels.Box(Levels.Make("Restart", new Vector3(0, 1, -3), null), new Vector3(4, 2, 1), true).AddComponent<RestartLevelTrigger>();
 		restart.fadeToBlack = fade;
 		restart.endAnimationSpeed = 255;
@@ -94,11 +92,25 @@ public class TriggerTests {
 		Scene.Run(1);
 		Input.SetAxis("Vertical", 0);
 		Assert.False(Camera.main.GetComponent<TP_Camera>().move);
-		Assert.True(fade.activeSelf);
+		return player;
+	}
+
+	static void AssertReloaded (TP_Motor player) {
 		Scene.Run(52);
 		Assert.Equal("Level01-1.01", Application.loadedLevelName);
 		Assert.DoesNotContain(player, Resources.FindObjectsOfTypeAll(typeof(TP_Motor)));
 		Assert.Single(Resources.FindObjectsOfTypeAll(typeof(TP_Motor)));
+	}
+
+	[Fact]
+	public void RestartTriggerFreezesTheCameraFadesOutAndReloadsTheLoadedLevelWithOrWithoutAnOverlay () {
+		Scene.Level();
+		GameObject fade = Scene.Shown("Restart fade", "black");
+		fade.SetActive(false);
+		TP_Motor player = EnterRestart(fade);
+		Assert.True(fade.activeSelf);
+		AssertReloaded(player);
+		AssertReloaded(EnterRestart(null));
 	}
 
 	// The level's player walks into its mission trigger.
@@ -200,8 +212,9 @@ public class TriggerTests {
 		LevelRandomMissionTemplate[] missions = Enumerable.Range(0, 20).Select(RandomMission).ToArray();
 		foreach (LevelRandomMissionTemplate mission in missions) {
 			Scene.Enter(mission.gameObject);
-			Assert.Matches("^random[01]$", mission.sceneTextOutput.renderer.sharedMaterial.name);
-			Assert.Matches("^help[01]$", mission.sceneInstructionsOutput.renderer.sharedMaterial.name);
+			string shown = mission.sceneTextOutput.renderer.sharedMaterial.name;
+			Assert.Matches("^random[01]$", shown);
+			Assert.Equal("help" + shown[6], mission.sceneInstructionsOutput.renderer.sharedMaterial.name);
 		}
 		Press(6);
 		foreach (LevelRandomMissionTemplate mission in missions) {
