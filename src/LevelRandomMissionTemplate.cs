@@ -101,8 +101,8 @@ public class LevelRandomMissionTemplate : MonoBehaviour
 			}
 			if(sceneInstructionsOutput != null)
 			{
-				// With both outputs the instructions show the entry drawn for the text.
-				if(sceneTextOutput == null)
+				// With both outputs the instructions show the entry drawn for the text, when it is short of their last.
+				if(sceneTextOutput == null || currentScene >= sceneInstructions.Count-1)
 					currentScene = Random.Range(0, sceneInstructions.Count-1);
 				sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
 			}
