@@ -29,8 +29,7 @@ public class EndLevelTrigger : MonoBehaviour {
 		beginAnimationStart = true;
 		fadeToBlack.SetActive(true);
 		// Writes to sharedMaterial, so every renderer using this material changes colour too.
-		Color tmp = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, 255);
-		fadeToBlack.renderer.sharedMaterial.color = tmp;
+		fadeToBlack.renderer.sharedMaterial.color = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, 255);
 	}
 	
 	// Update is called once per frame
@@ -39,8 +38,7 @@ public class EndLevelTrigger : MonoBehaviour {
 		{
 			Debug.Log ("I am fading out " + endAnimationCounter);
 			endAnimationCounter += Time.deltaTime*endAnimationSpeed;
-			Color tmp = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, endAnimationCounter/255);
-			fadeToBlack.renderer.sharedMaterial.color = tmp;
+			fadeToBlack.renderer.sharedMaterial.color = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, endAnimationCounter/255);
 
 			// With the defaults the counter passes 255 after about 255 seconds at speed 1, and
 			// only then is the next scene loaded.
@@ -56,8 +54,7 @@ public class EndLevelTrigger : MonoBehaviour {
 		{
 			Debug.Log ("I am fading in " + beginAnimationCounter);
 			beginAnimationCounter -= Time.deltaTime*beginAnimationSpeed;
-			Color tmp = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, beginAnimationCounter/255);
-			fadeToBlack.renderer.sharedMaterial.color = tmp;
+			fadeToBlack.renderer.sharedMaterial.color = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, beginAnimationCounter/255);
 			
 			// Stops at 1, an alpha of about 0.004, and hides the overlay.
 			if(beginAnimationCounter < beginAnimationLimit)
@@ -73,15 +70,12 @@ public class EndLevelTrigger : MonoBehaviour {
 		endAnimationStart = true;
 		beginAnimationStart = false;
 
-		Camera tmp = Camera.main;
-		TP_Camera tmp1 = tmp.GetComponent<TP_Camera>();
-		tmp1.move = false;
+		Camera.main.GetComponent<TP_Camera>().move = false;
 
 		if(fadeToBlack != null)
 		{
 			fadeToBlack.SetActive(true);
-			Color tmp2 = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, 0);
-			fadeToBlack.renderer.sharedMaterial.color = tmp2;
+			fadeToBlack.renderer.sharedMaterial.color = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, 0);
 		}
 	}
 }

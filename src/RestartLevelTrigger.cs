@@ -25,8 +25,7 @@ public class RestartLevelTrigger : MonoBehaviour {
 			endAnimationCounter += Time.deltaTime*endAnimationSpeed;
 			if(fadeToBlack != null)
 			{
-				Color tmp = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, endAnimationCounter/255);
-				fadeToBlack.renderer.sharedMaterial.color = tmp;
+				fadeToBlack.renderer.sharedMaterial.color = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, endAnimationCounter/255);
 			}
 			
 			// With speed 10 the counter passes the 255 limit after about 25.5 seconds, when alpha
@@ -42,16 +41,13 @@ public class RestartLevelTrigger : MonoBehaviour {
 	{
 		endAnimationStart = true;
 
-		Camera tmp = Camera.main;
-		TP_Camera tmp1 = tmp.GetComponent<TP_Camera>();
-		tmp1.move = false;
+		Camera.main.GetComponent<TP_Camera>().move = false;
 
 		if(fadeToBlack != null)
 		{
 			fadeToBlack.SetActive(true);
 			// Starts the overlay fully transparent before the counter raises it.
-			Color tmp2 = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, 0);
-			fadeToBlack.renderer.sharedMaterial.color = tmp2;
+			fadeToBlack.renderer.sharedMaterial.color = new Color( fadeToBlack.renderer.sharedMaterial.color.r, fadeToBlack.renderer.sharedMaterial.color.g, fadeToBlack.renderer.sharedMaterial.color.b, 0);
 		}
 	}
 }
