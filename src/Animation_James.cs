@@ -123,7 +123,7 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.leftArm){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
 								int evalNumber = 8;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+(int)((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/(Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1)))/2);
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/(Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1)))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -133,7 +133,7 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.rightArm){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
 								int evalNumber = 1;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+(int)((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -143,7 +143,7 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.leftLeg){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
 								int evalNumber = 8;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+(int)((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs((int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)),1))/2);
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs((int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -153,7 +153,7 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.rightLeg){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
 								int evalNumber = 1;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+(int)((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
 								GameObject temp =  gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -196,7 +196,7 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.leftArm){
 								string textureName  = body.renderer.sharedMaterial.mainTexture.name;
 								int evalNumber = 2;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+(int)((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -206,7 +206,7 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.rightArm){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
 								int evalNumber = 7;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+(int)((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -216,7 +216,7 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.leftLeg){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
 								int evalNumber = 2;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+(int)((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs((int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)),1))/2);
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs((int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -226,7 +226,7 @@ public class Animation_James : Character_Animation {
 							foreach(GameObject body in characterBody.rightLeg){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
 								int evalNumber = 7;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+(int)((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
 								GameObject temp =  gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;

@@ -47,7 +47,7 @@ public class LevelIdleMissionTemplate : MonoBehaviour
 
 			// Restarts only when both outputs currently show a material named "transparent";
 			// otherwise it logs the current names and waits another 40 seconds.
-			if(sceneTextOutput != null && sceneTextOutput.renderer.sharedMaterial.name.ToString() == "transparent" && sceneInstructionsOutput != null && sceneInstructionsOutput.renderer.sharedMaterial.name.ToString() == "transparent")
+			if(sceneTextOutput != null && sceneTextOutput.renderer.sharedMaterial.name == "transparent" && sceneInstructionsOutput != null && sceneInstructionsOutput.renderer.sharedMaterial.name == "transparent")
 			{
 				idleScene = 40;
 				currentSceneTimer = 0;

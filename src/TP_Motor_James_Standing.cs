@@ -229,7 +229,7 @@ public class TP_Motor_James_Standing : MonoBehaviour
 			for (int i = 1; i <= 9; i++)
 			{
 				line.Find ("Cylinder" + i).renderer.enabled = true;
-				line.Find ("Cylinder" + i).renderer.sharedMaterial = frameTemp.transform.Find (frameTemp.name + "_" + i.ToString ()).renderer.sharedMaterial;
+				line.Find ("Cylinder" + i).renderer.sharedMaterial = frameTemp.transform.Find (frameTemp.name + "_" + i).renderer.sharedMaterial;
 				line.Find ("Cylinder" + i).transform.position = (frameTemp.transform.Find (frameTemp.name + "_" + i).transform.position + transform.position) * 0.5f;
 				line.Find ("Cylinder" + i).LookAt (Camera.mainCamera.transform.position);
 			}
