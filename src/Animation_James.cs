@@ -122,8 +122,8 @@ public class Animation_James : Character_Animation {
 							//leftArm
 							foreach(GameObject body in characterBody.leftArm){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
-								int evalNumber = 8;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/(Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1)))/2);
+								int targetFrame = 8;
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+targetFrame-(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)/(Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame),1)))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -132,8 +132,8 @@ public class Animation_James : Character_Animation {
 							//rightArm
 							foreach(GameObject body in characterBody.rightArm){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
-								int evalNumber = 1;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								int targetFrame = 1;
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+targetFrame-(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -142,8 +142,8 @@ public class Animation_James : Character_Animation {
 							//leftLeg
 							foreach(GameObject body in characterBody.leftLeg){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
-								int evalNumber = 8;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs((int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)),1))/2);
+								int targetFrame = 8;
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+targetFrame-(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)/Mathf.Max(Mathf.Abs((int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -152,8 +152,8 @@ public class Animation_James : Character_Animation {
 							//rightLeg
 							foreach(GameObject body in characterBody.rightLeg){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
-								int evalNumber = 1;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								int targetFrame = 1;
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+targetFrame-(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame),1))/2);
 								GameObject temp =  gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -195,8 +195,8 @@ public class Animation_James : Character_Animation {
 							//leftArm
 							foreach(GameObject body in characterBody.leftArm){
 								string textureName  = body.renderer.sharedMaterial.mainTexture.name;
-								int evalNumber = 2;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								int targetFrame = 2;
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+targetFrame-(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -205,8 +205,8 @@ public class Animation_James : Character_Animation {
 							//rightArm
 							foreach(GameObject body in characterBody.rightArm){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
-								int evalNumber = 7;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								int targetFrame = 7;
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+targetFrame-(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -215,8 +215,8 @@ public class Animation_James : Character_Animation {
 							//leftLeg
 							foreach(GameObject body in characterBody.leftLeg){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
-								int evalNumber = 2;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs((int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)),1))/2);
+								int targetFrame = 2;
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+targetFrame-(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)/Mathf.Max(Mathf.Abs((int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)),1))/2);
 								GameObject temp = gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;
@@ -225,8 +225,8 @@ public class Animation_James : Character_Animation {
 							//rightLeg
 							foreach(GameObject body in characterBody.rightLeg){
 								string textureName = body.renderer.sharedMaterial.mainTexture.name;
-								int evalNumber = 7;
-								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+evalNumber-(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-evalNumber),1))/2);
+								int targetFrame = 7;
+								string objectPath = string.Empty+textureName.Substring(0,textureName.Length-1)+((int.Parse(textureName.Substring(textureName.Length-1, 1))+targetFrame-(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame)/Mathf.Max(Mathf.Abs(int.Parse(textureName.Substring(textureName.Length-1, 1))-targetFrame),1))/2);
 								GameObject temp =  gameObjectAssetPath.transform.FindChild(body.transform.parent.name).gameObject;
 								temp = temp.transform.FindChild(body.name[body.name.Length-1]+string.Empty).gameObject;
 								body.renderer.sharedMaterial = temp.transform.FindChild(objectPath).renderer.sharedMaterial;

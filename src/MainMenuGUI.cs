@@ -8,11 +8,11 @@ public class MainMenuGUI : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		ParticleSystem c = GetComponent<ParticleSystem>();
+		ParticleSystem particles = GetComponent<ParticleSystem>();
 		// Simulates 50 seconds at once so the particles appear already running when the menu
 		// opens.
-		c.Simulate (50, true);
-		c.Play ();
+		particles.Simulate (50, true);
+		particles.Play ();
 	}
 	
 	// Update is called once per frame

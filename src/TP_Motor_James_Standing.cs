@@ -188,30 +188,30 @@ public class TP_Motor_James_Standing : MonoBehaviour
 	
 	void ProcessVisiblePlane ()
 	{
-		GameObject frameTemp = null;
+		GameObject frameHit = null;
 		Vector3 framePosition = Vector3.zero;
 		RaycastHit[] hits = Physics.RaycastAll (Camera.mainCamera.transform.position, -Camera.mainCamera.transform.position + transform.position, Vector3.Distance (Camera.mainCamera.transform.position, transform.position));
 		for (int i = 0; i < hits.Length; i++)
 		{
 			if (hits[i].collider.gameObject.layer == 20)
 			{
-				if (frameTemp == null)
+				if (frameHit == null)
 				{
-					frameTemp = hits[i].collider.gameObject;
+					frameHit = hits[i].collider.gameObject;
 					framePosition = hits[i].point;
 				}
 				else
 				{
 					if (Vector3.Distance (framePosition, Camera.mainCamera.transform.position) < Vector3.Distance (hits[i].point, Camera.mainCamera.transform.position))
 					{
-						frameTemp = hits[i].collider.gameObject;
+						frameHit = hits[i].collider.gameObject;
 						framePosition = hits[i].point;
 					}
 				}
 			}
 		}
 		
-		if (frameTemp != null && frameTemp.name != "Frame_400")
+		if (frameHit != null && frameHit.name != "Frame_400")
 		{
 			foreach (Transform child in transform)
 			{
@@ -225,13 +225,13 @@ public class TP_Motor_James_Standing : MonoBehaviour
 				}
 			}
 			
-			Transform line = transform.Find ("Cylinder");
+			Transform cylinder = transform.Find ("Cylinder");
 			for (int i = 1; i <= 9; i++)
 			{
-				line.Find ("Cylinder" + i).renderer.enabled = true;
-				line.Find ("Cylinder" + i).renderer.sharedMaterial = frameTemp.transform.Find (frameTemp.name + "_" + i).renderer.sharedMaterial;
-				line.Find ("Cylinder" + i).transform.position = (frameTemp.transform.Find (frameTemp.name + "_" + i).transform.position + transform.position) * 0.5f;
-				line.Find ("Cylinder" + i).LookAt (Camera.mainCamera.transform.position);
+				cylinder.Find ("Cylinder" + i).renderer.enabled = true;
+				cylinder.Find ("Cylinder" + i).renderer.sharedMaterial = frameHit.transform.Find (frameHit.name + "_" + i).renderer.sharedMaterial;
+				cylinder.Find ("Cylinder" + i).transform.position = (frameHit.transform.Find (frameHit.name + "_" + i).transform.position + transform.position) * 0.5f;
+				cylinder.Find ("Cylinder" + i).LookAt (Camera.mainCamera.transform.position);
 			}
 		}
 		else
@@ -259,10 +259,10 @@ public class TP_Motor_James_Standing : MonoBehaviour
 				}
 			}
 			
-			Transform line = transform.Find ("Cylinder");
+			Transform cylinder = transform.Find ("Cylinder");
 			for (int i = 1; i <= 9; i++)
 			{
-				line.Find ("Cylinder" + i).renderer.enabled = false;
+				cylinder.Find ("Cylinder" + i).renderer.enabled = false;
 			}
 		}
 	}
