@@ -60,6 +60,14 @@ public class TriggerTests {
 		Assert.DoesNotContain(trigger, Resources.FindObjectsOfTypeAll(typeof(GameObject)));
 	}
 
+	// The player, placed just short of a trigger at z, takes one frame's step into it.
+	static void WalkIn (TP_Motor player, float z, float vertical) {
+		player.transform.position = new Vector3(0, 1, z);
+		Input.SetAxis("Vertical", vertical);
+		Scene.Run(1);
+		Input.SetAxis("Vertical", 0);
+	}
+
 	[Fact]
 	public void LevelEndFadesInThenOnEntryFreezesTheCameraFadesOutAndLoadsTheLoadingScreen () {
 		TP_Motor player = Scene.Level();
@@ -68,10 +76,7 @@ public class TriggerTests {
 		Scene.Run(45);
 		Assert.False(fade.activeSelf);
 
-		player.transform.position = new Vector3(0, 1, 14.95f);
-		Input.SetAxis("Vertical", 1);
-		Scene.Run(1);
-		Input.SetAxis("Vertical", 0);
+		WalkIn(player, 14.95f, 1);
 		Assert.False(Camera.main.GetComponent<TP_Camera>().move);
 		Assert.True(fade.activeSelf);
 		Scene.Run(47);
@@ -87,10 +92,7 @@ public class TriggerTests {
 		RestartLevelTrigger restart = Levels.Box(Levels.Make("Restart", new Vector3(0, 1, -3), null), new Vector3(4, 2, 1), true).AddComponent<RestartLevelTrigger>();
 		restart.fadeToBlack = fade;
 		restart.endAnimationSpeed = 255;
-		player.transform.position = new Vector3(0, 1, -1.95f);
-		Input.SetAxis("Vertical", -1);
-		Scene.Run(1);
-		Input.SetAxis("Vertical", 0);
+		WalkIn(player, -1.95f, -1);
 		Assert.False(Camera.main.GetComponent<TP_Camera>().move);
 		return player;
 	}
@@ -116,10 +118,7 @@ public class TriggerTests {
 	// The level's player walks into its mission trigger.
 	static TP_Motor EnterMission () {
 		TP_Motor player = Scene.Level();
-		player.transform.position = new Vector3(0, 1, 4.95f);
-		Input.SetAxis("Vertical", 1);
-		Scene.Run(1);
-		Input.SetAxis("Vertical", 0);
+		WalkIn(player, 4.95f, 1);
 		return player;
 	}
 
